@@ -75,6 +75,11 @@ public class GUIButtonControl : MonoBehaviour
 
 						EffectManager.PlaySound(SoundsLibrary.GEN_NUCLEAR_MISSILE);
 					}
+					else if (weapon.gameObject.tag == "charge")
+					{
+						Instantiate(weapon,position,Quaternion.identity);
+						EffectManager.PlaySound(SoundsLibrary.GEN_CHARGE);
+					}
 
 					// The nuclear missile button does not restart its timer here; LaunchMissile
 					// handles the reset.

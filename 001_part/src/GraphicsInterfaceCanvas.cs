@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using System;
-using UnityScript.Lang;
 
 [Serializable]
 public class GraphicsInterfaceCanvas : MonoBehaviour
@@ -232,6 +231,7 @@ public class GraphicsInterfaceCanvas : MonoBehaviour
 	{
 		panelFinalBoss.SetActive(false);
 		Simulator.state = Simulator.STATE_PLAYING;
+		Time.timeScale = 1f;
 	}
 
 	public virtual void ClickOnContinue()

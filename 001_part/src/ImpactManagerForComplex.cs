@@ -131,6 +131,7 @@ public class ImpactManagerForComplex : MonoBehaviour
                                 ReceivingImpact();
                                 ImpactManagerForComplex impactManager = (ImpactManagerForComplex)collision.gameObject.GetComponent("ImpactManagerForComplex");
                                 impactManager.ReceivingImpact();
+                                Simulator.NUCLEAR_DESTROYED++;
                             }
                         }
                     }

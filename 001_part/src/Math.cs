@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 [Serializable]
-public class Math : MonoBehaviour
+public partial class Math : MonoBehaviour
 {
 
     /// <summary>

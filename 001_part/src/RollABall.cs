@@ -17,7 +17,7 @@ public class RollABall : MonoBehaviour
 	public virtual void Start()
 	{
 		// Circumference from the collider's x extent. A radius of 0.5 gives about 3.14.
-		circ = (float)Math.PI * 2f * GetComponent<Collider>().bounds.extents.x;
+		circ = (float)System.Math.PI * 2f * GetComponent<Collider>().bounds.extents.x;
 		previousPosition = transform.position;
 	}
 

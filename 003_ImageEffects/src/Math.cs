@@ -2,14 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Math : MonoBehaviour
+public partial class Math : MonoBehaviour
 {
-	public static Vector2 Vector2Lerp(Vector2 v1, Vector2 v2, float pos)
-	{
-		return new Vector2(Mathf.Lerp(v1.x, v2.x, pos),  Mathf.Lerp(v1.y, v2.y, pos));
-
-	}
-
 	/// <summary>
 	/// Maps 0..360 to -180..180, e.g. 270 becomes -90.
 	/// </summary>

@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts a fresh game: every static of the engine stand-in, the game and the Host is
+/// set back to its first value, PlayerPrefs go to a file of the test's own, and the menu loads.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+
+	protected GameTest()
+	{
+		ResetStatics(typeof(Engine).Assembly);
+		PlayerPrefs.file = prefsFile;
+		UnityEngine.Random.InitState(7);
+		ResetStatics(typeof(Simulator).Assembly);
+		ResetStatics(typeof(Player).Assembly);
+	}
+
+	static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
+
+	/// <summary>
+	/// A class constructor runs once per process, so the first values are kept at the first reset
+	/// and given back as fresh copies: empty collections anew, arrays cloned.
+	/// </summary>
+	static void ResetStatics(Assembly assembly)
+	{
+		foreach (Type type in assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (f.IsLiteral || f.IsInitOnly) continue;
+				if (!firstValues.TryGetValue(f, out object v)) firstValues[f] = v = f.GetValue(null);
+				f.SetValue(null, v is null || v is string || v.GetType().IsValueType || v is Delegate ? v : v is Array a ? a.Clone() : Activator.CreateInstance(v.GetType()));
+			}
+	}
+
+	public void Dispose() => File.Delete(prefsFile);
+
+	protected static void Do(params string[] commands)
+	{
+		foreach (string c in commands) Player.Do(c);
+	}
+
+	protected static T Find<T>() where T : Component => Engine.objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+
+	protected static GameObject Named(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+
+	protected static string TextOf(string name) => Named(name)?.GetComponent<UnityEngine.UI.Text>().text;
+
+	protected static bool Logged(string line) => Engine.lines.Any(l => l.Contains(line));
+
+	/// <summary>From the menu into level 1, past its tutorial panel.</summary>
+	protected static void StartLevel()
+	{
+		Player.Start();
+		Do("click Play", "wait 1.2", "click TutorialPlay");
+	}
+}
