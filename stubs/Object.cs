@@ -288,6 +288,12 @@ namespace UnityEngine
 			try { scenes[level](); }
 			finally { building = false; }
 			foreach (GameObject o in objects.ToList()) Awaken(o);
+			StartPass();
+		}
+
+		static void StartPass()
+		{
+			foreach (MonoBehaviour b in Behaviours().Where(b => b.awoken && !b.started)) { b.started = true; Send(b, "Start"); }
 		}
 
 		internal static void Awaken(GameObject o)
@@ -317,7 +323,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours().Where(b => b.awoken && !b.started)) { b.started = true; Send(b, "Start"); }
+			StartPass();
 			Physics.Step();
 			foreach (MonoBehaviour b in Behaviours()) if (Runs(b) && b.started) Send(b, "Update");
 			foreach (Timer t in invokes.Where(t => t.due <= Time.time).ToList())

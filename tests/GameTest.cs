@@ -14,9 +14,12 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+	readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 
-	protected GameTest()
+	protected GameTest() => NewRun();
+
+	/// <summary>As a new start of the program: all statics anew, the same PlayerPrefs file.</summary>
+	protected void NewRun()
 	{
 		ResetStatics(typeof(Engine).Assembly);
 		PlayerPrefs.file = prefsFile;
@@ -61,6 +64,6 @@ public abstract class GameTest : IDisposable
 	protected static void StartLevel()
 	{
 		Player.Start();
-		Do("click Play", "wait 1.2", "click TutorialPlay");
+		Do("wait 1.2", "click Play", "wait 1.2", "click TutorialPlay");
 	}
 }

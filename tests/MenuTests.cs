@@ -1,6 +1,5 @@
-using System.Linq;
+using System.Globalization;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : GameTest
@@ -10,9 +9,102 @@ public class MenuTests : GameTest
 	{
 		Player.Start();
 		Assert.Equal("Play", TextOf("txtPlay"));
+		Assert.Equal("Scores", TextOf("txtScores"));
 		Assert.Null(Named("Continue"));
 		Assert.True(Logged("music: menu music (loop)"));
+		Assert.True(Named("Fade").GetComponent<UnityEngine.UI.Image>().color.a > 0.9f);
 		Do("wait 1.2");
 		Assert.Null(Named("Fade"));
+	}
+
+	[Fact]
+	public void PlayStartsANewGameAndLoadsLevelOne()
+	{
+		Player.Start();
+		UnityEngine.UI.Text loading = Find<MainMenu>().loadingText;
+		Do("wait 1.2", "click Play");
+		Assert.Equal(10, GameManager.currentLifes);
+		Assert.Equal(10, GameManager.currentNuclears);
+		Assert.Null(Find<Simulator>());
+		Do("wait 1.2");
+		Assert.NotNull(Find<Simulator>());
+		Assert.Equal(1, GameManager.currentLevel);
+		Assert.Equal("Level 1\nLoading...", loading.text);
+	}
+
+	[Fact]
+	public void ContinueResumesTheSaveKeptInThePrefsFile()
+	{
+		Player.Start();
+		Find<MainMenu>().ClickOnContinue();
+		Do("wait 1.2");
+		Assert.Null(Find<Simulator>());
+		GameManager.currentLevel = 4; GameManager.currentScore = 250; GameManager.currentLifes = 7;
+		GameManager.SaveProgress();
+		NewRun();
+		Player.Start();
+		Do("click Continue", "wait 1.2");
+		Assert.NotNull(Find<Simulator>());
+		Assert.Equal(5, GameManager.currentLevel);
+		Assert.Equal(250, GameManager.currentScore);
+		Assert.Equal(7, GameManager.currentLifes);
+	}
+
+	[Fact]
+	public void ScoresSignInAndShowTheBestSubmittedScore()
+	{
+		StartLevel();
+		GameManager.currentScore = 340;
+		Do("wait 0.1", "key Escape", "click QuitPause", "click Scores");
+		Assert.True(Logged("games service: signed in"));
+		Assert.True(Logged("games service: leaderboard best score 340"));
+	}
+
+	[Fact]
+	public void ShopCreditsOnlyPaidPurchasesToTheNextNewGame()
+	{
+		Player.Start();
+		Do("click Shop", "click OneLife", "click FiveMines");
+		Assert.True(Logged("unpaid"));
+		Assert.Equal(0, PlayerPrefs.GetInt("boughtLifes") + PlayerPrefs.GetInt("boughtMines"));
+		StoreBilling.AnswerPaidForTest(true);
+		Do("click FiveLifes", "click OneMine", "click CloseShop");
+		Assert.Null(Named("panelShop"));
+		Assert.Equal(5, PlayerPrefs.GetInt("boughtLifes"));
+		Do("click Play");
+		Assert.Equal(15, GameManager.currentLifes);
+		Assert.Equal(11, GameManager.currentNuclears);
+		Assert.Equal(0, PlayerPrefs.GetInt("boughtMines"));
+	}
+
+	[Fact]
+	public void MoreGamesAndPrivacyPolicyOpenTheirAddresses()
+	{
+		Player.Start();
+		Do("click MoreGames", "click Privacy");
+		Assert.True(Logged("open url: http://games-store.example/games/android/"));
+		Assert.True(Logged("open url: http://privacy.example/app/battleship-vs-submarine#seventh"));
+	}
+
+	[Fact]
+	public void EscapeInTheMenuQuits()
+	{
+		Player.Start();
+		Do("key Escape");
+		Assert.True(Application.quit);
+	}
+
+	[Fact]
+	public void TextsFollowTheMachineLanguage()
+	{
+		CultureInfo culture = CultureInfo.CurrentUICulture;
+		try
+		{
+			CultureInfo.CurrentUICulture = new CultureInfo("es-ES");
+			Player.Start();
+			Assert.Equal("es", GameManager.LANGUAGE);
+			Assert.NotEqual("Play", TextOf("txtPlay"));
+		}
+		finally { CultureInfo.CurrentUICulture = culture; }
 	}
 }
