@@ -144,7 +144,7 @@ public static class Scenes
 
 		GameObject simulatorObject = Obj("Simulator");
 		Simulator simulator = Add<Simulator>(simulatorObject);
-		GameObject shipObject = Obj("Ship", 0, 11.5f, null, "ship", 9);
+		GameObject shipObject = Obj("Ship", 0, 11.2f, null, "ship", 9);
 		Add<Renderer>(shipObject, r => r.size = new Vector3(4, 1, 1));
 		Add<Collider>(shipObject, c => c.size = new Vector3(4, 1, 1));
 		Ship ship = Add<Ship>(shipObject, s => s.simulator = simulator);
@@ -198,7 +198,7 @@ public static class Scenes
 		Transform canvas = canvasObject.transform;
 		GraphicsInterfaceCanvas gui = Add<GraphicsInterfaceCanvas>(canvasObject, c => c.simulator = simulator);
 		simulator.canvasGUI = gui;
-		GameObject missilePos = Obj("missilePos", 0, 11.5f);
+		GameObject missilePos = Obj("missilePos", 0, 11.2f);
 		GameObject weapons = Obj("WeaponButtons");
 		Add<GIUButtonsGroup>(weapons, g => g.simulator = simulator);
 		var weaponButtons = new List<GUIButtonControl>();

@@ -60,6 +60,27 @@ public abstract class GameTest : IDisposable
 
 	protected static bool Logged(string line) => Engine.lines.Any(l => l.Contains(line));
 
+	protected static int Count(string name) => Engine.objects.Count(o => o.name == name);
+
+	/// <summary>From the menu through Continue into a saved level.</summary>
+	protected static void ContinueAt(int level, int counters = 10)
+	{
+		PlayerPrefs.SetInt("storedLevel", level);
+		PlayerPrefs.SetInt("storedLifes", 10);
+		PlayerPrefs.SetInt("storedCounters", counters);
+		PlayerPrefs.SetInt("storedNuclears", 10);
+		Player.Start();
+		Do("wait 1.2", "click Continue", "wait 1.2");
+	}
+
+	/// <summary>A squadron that stays where it is put.</summary>
+	protected static SquadronManager Squadron(float x, float y)
+	{
+		var squadron = UnityEngine.Object.Instantiate(Find<Simulator>().submarine_0, new Vector3(x, y, 0), Quaternion.identity).GetComponent<SquadronManager>();
+		squadron.speed = 0;
+		return squadron;
+	}
+
 	/// <summary>From the menu into level 1, past its tutorial panel.</summary>
 	protected static void StartLevel()
 	{

@@ -1,0 +1,278 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : GameTest
+{
+	const string Charge = "tap 694 48";
+
+	/// <summary>A missile fired from below the ship, by a launcher of a squadron put there.</summary>
+	static void EnemyShotAtShip()
+	{
+		Squadron(0, 8);
+		Object.Instantiate(Find<Launcher>().@object, new Vector3(0, 10, 0), Quaternion.identity);
+		Do("wait 0.5");
+	}
+
+	static void GameOver()
+	{
+		StartLevel();
+		GameManager.currentLifes = 1;
+		EnemyShotAtShip();
+	}
+
+	[Fact]
+	public void NormalLevelStartsBehindItsTutorialPanel()
+	{
+		Player.Start();
+		Do("wait 1.2", "click Play", "wait 1.2");
+		Assert.NotNull(Named("panelTutorial"));
+		Assert.Equal(Simulator.STATE_STOPED, Simulator.state);
+		Do("click TutorialPlay");
+		Assert.Null(Named("panelTutorial"));
+		Assert.Equal(Simulator.STATE_PLAYING, Simulator.state);
+	}
+
+	[Fact]
+	public void BossLevelShowsItsBossPanelThenPlaysWithTheHealthBar()
+	{
+		ContinueAt(10);
+		Assert.NotNull(Named("panelFinalBoss"));
+		Assert.Equal(TextLibrary.GetString(TextLibrary.TEXT_FIRST_BOSS_ID + 1), TextOf("txtFinalBoss"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Logged("music: boss music (loop)"));
+		Do("click BossStart", "wait 2.1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(Simulator.STATE_PLAYING, Simulator.state);
+		Assert.Equal(1, Count("Boss"));
+		Assert.NotNull(Named("barHealth"));
+	}
+
+	[Fact]
+	public void SquadronsEnterFromTheSideCrossAndTurnBack()
+	{
+		StartLevel();
+		Do("wait 1.5");
+		SquadronManager squadron = Find<SquadronManager>();
+		Assert.Equal(Simulator.SUBMARINES_GENERATED, squadron.planes.Length);
+		float x = squadron.transform.position.x;
+		Assert.True(System.Math.Abs(x) > 27);
+		Do("wait 1");
+		Assert.True(System.Math.Abs(squadron.transform.position.x) < System.Math.Abs(x));
+		Do("wait 19");
+		float far = squadron.transform.position.x;
+		Assert.True(far * x < 0);
+		Do("wait 1");
+		Assert.True(System.Math.Abs(squadron.transform.position.x) < System.Math.Abs(far));
+	}
+
+	[Fact]
+	public void ChargeDropsBelowTheShipAndItsButtonCoolsDown()
+	{
+		StartLevel();
+		Do("wait 3", Charge);
+		GameObject charge = Named("Charge(Clone)");
+		Assert.True(Logged("sound: charge"));
+		Assert.Equal(Named("Ship").transform.position.y - 0.4f, charge.transform.position.y, 1);
+		Do("wait 0.3");
+		Assert.Equal(0.1f, Find<GUIButtonControl>().GetComponent<GUITexture>().color.a, 3);
+		Do(Charge);
+		Assert.Equal(1, Count("Charge(Clone)"));
+		Do("wait 1", Charge);
+		Assert.Equal(2, Count("Charge(Clone)"));
+	}
+
+	[Fact]
+	public void CountersMineNuclearMissileAndNuclearStrike()
+	{
+		StartLevel();
+		SquadronManager squadron = Squadron(-10, 6);
+		Do("wait 1", "tap 440 48", "tap 320 48", "click buttonMissile");
+		Assert.InRange(Named("Counters(Clone)").transform.position.y, 10.4f, 10.5f);
+		Assert.InRange(Named("NuclearMine(Clone)").transform.position.y, 11, 11.2f);
+		Assert.Equal(1, Count("NuclearMissile(Clone)"));
+		Assert.Equal(9, GameManager.currentNuclears);
+		Assert.Null(Named("buttonMissile"));
+		Do("click NuclearStrike");
+		Assert.True(Simulator.SUBMARINES_DEFEATED >= 3);
+		Assert.False(squadron);
+	}
+
+	[Fact]
+	public void WeaponButtonIsDisabledAtStartWithoutCounters()
+	{
+		ContinueAt(1, 0);
+		Do("click TutorialPlay", "wait 1", "tap 440 48");
+		GUIButtonControl counters = Named("buttonCounters").GetComponent<GUIButtonControl>();
+		Assert.False(counters.enabled);
+		Assert.Equal(0.1f, counters.GetComponent<GUITexture>().color.a, 3);
+		Assert.Equal(0, Count("Counters(Clone)"));
+	}
+
+	[Fact]
+	public void MachineGunFiresWhileItsTriggerIsHeld()
+	{
+		StartLevel();
+		Do("wait 3", "hold 63 160 0.5");
+		Assert.True(Count("Bullet(Clone)") >= 20);
+		Assert.True(Logged("sound: shoot"));
+		int bullets = Count("Bullet(Clone)");
+		Do("wait 0.1");
+		Assert.True(Count("Bullet(Clone)") <= bullets);
+	}
+
+	[Fact]
+	public void ChargeDestroysASubmarineAndScoresWithTheBonus()
+	{
+		StartLevel();
+		Squadron(0, 9);
+		Do("wait 3", Charge, "wait 1");
+		Assert.Equal(1, Simulator.SUBMARINES_DEFEATED);
+		Assert.Equal(10, Simulator.desireScore);
+		Assert.True(Logged("sound: underwater explosion"));
+		Assert.Equal("1/4", TextOf("lefts"));
+		Assert.Equal("000010", TextOf("scores"));
+		Do("click NuclearStrike", "wait 0.1");
+		int n = Simulator.SUBMARINES_DEFEATED;
+		Assert.True(n >= 3);
+		Assert.Equal(10 * n * (n + 1) / 2, Simulator.desireScore);
+		Assert.Equal("x" + n, TextOf("txtBonus"));
+	}
+
+	[Fact]
+	public void EnemyHitsCostLivesDownToGameOverThenRetryPanel()
+	{
+		StartLevel();
+		GameManager.currentLifes = 2;
+		EnemyShotAtShip();
+		Assert.Equal(1, GameManager.currentLifes);
+		Assert.Null(Named("panelGameOver"));
+		Object.Instantiate(Find<Launcher>().@object, new Vector3(0, 10, 0), Quaternion.identity);
+		Do("wait 0.5");
+		Assert.Equal(0, GameManager.currentLifes);
+		Assert.NotNull(Named("panelGameOver"));
+		Assert.Equal("Game over", TextOf("txtGameOver"));
+		Do("wait 4");
+		Assert.NotNull(Named("panelRetry"));
+	}
+
+	[Fact]
+	public void HudShowsLivesNuclearsQuotaAndCountsTheScoreUp()
+	{
+		StartLevel();
+		Assert.Equal("10", TextOf("lifes"));
+		Assert.Equal("10", TextOf("missiles"));
+		Assert.Equal("0/4", TextOf("lefts"));
+		Assert.Null(Named("txtBonus"));
+		Simulator.desireScore = 1000;
+		Do("wait 0.02");
+		Assert.Equal(500, GameManager.currentScore);
+		Do("wait 0.5");
+		Assert.Equal("001000", TextOf("scores"));
+	}
+
+	[Fact]
+	public void EscapePausesContinueResumesQuitGoesToTheMenu()
+	{
+		StartLevel();
+		Do("key Escape");
+		Assert.NotNull(Named("panelContinue"));
+		Assert.Equal(0, Time.timeScale);
+		Do("click Continue");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(Simulator.STATE_PLAYING, Simulator.state);
+		Do("key Escape", "click QuitPause", "wait 0.1");
+		Assert.NotNull(Find<MainMenu>());
+	}
+
+	[Fact]
+	public void RetryRestoresTheLevelStartWithBoughtExtras()
+	{
+		GameOver();
+		GameManager.currentScore = 500;
+		PlayerPrefs.SetInt("boughtLifes", 2);
+		Do("wait 4", "click Retry");
+		Assert.Equal(12, GameManager.currentLifes);
+		Assert.Equal(0, GameManager.currentScore);
+		Assert.Equal(0, PlayerPrefs.GetInt("boughtLifes"));
+		Assert.NotNull(Named("panelTutorial"));
+	}
+
+	[Fact]
+	public void CompletedLevelPlaysItsMusicAndLoadsTheNext()
+	{
+		StartLevel();
+		Simulator.SUBMARINES_DEFEATED = 4;
+		Do("wait 0.1");
+		Assert.True(Logged("music: level completed (once)"));
+		Do("wait 8");
+		Assert.Equal("2", TextOf("txtCurrentLevel"));
+		Do("wait 1");
+		Assert.Equal(2, GameManager.currentLevel);
+		Assert.NotNull(Named("panelTutorial"));
+	}
+
+	[Fact]
+	public void FifthLevelAsksToSaveAndYesSavesTheNext()
+	{
+		ContinueAt(5);
+		Do("click TutorialPlay");
+		Simulator.SUBMARINES_DEFEATED = 20;
+		Do("wait 2.1");
+		Assert.NotNull(Named("panelSaveProgress"));
+		Do("click SaveYes");
+		Assert.Equal(6, PlayerPrefs.GetInt("storedLevel"));
+		Assert.True(Logged("ad: interstitial requested"));
+	}
+
+	[Fact]
+	public void AchievementIsStoredAndSoundedOnceBehindTheEditionGate()
+	{
+		StartLevel();
+		Simulator.SCORE_BONUS = 10;
+		Do("wait 6");
+		Assert.Equal(0, PlayerPrefs.GetInt("UNL_MR_ACCURACY_1"));
+		Config.LITE_VERSION = false;
+		Do("wait 6");
+		Assert.Equal(1, PlayerPrefs.GetInt("UNL_MR_ACCURACY_1"));
+		Assert.Single(Engine.lines.Where(l => l == "sound: achievement"));
+	}
+
+	[Fact]
+	public void PostOnGameOverStoresTheRankedScoreAndOpensTheRanking()
+	{
+		GameOver();
+		GameManager.currentScore = 120;
+		Do("click Post");
+		Assert.Contains(GUI.drawn, d => d.StartsWith("window"));
+		Rect window = WindowManager.rectPopupWindowBig, yes = WindowManager.rectButtonYesBig;
+		Do("tap " + (int) (window.x + yes.x + yes.width / 2) + " " + (int) (Screen.height - window.y - yes.y - yes.height / 2));
+		Assert.Equal(120, PlayerPrefs.GetInt("rankedScore"));
+		Assert.True(Logged("open url: "));
+		Assert.Equal(Simulator.STATE_RETRY, Simulator.state);
+	}
+
+	[Fact]
+	public void EffectsAreMutedForTheFirstThreeSeconds()
+	{
+		StartLevel();
+		Do("wait 0.1", Charge);
+		Assert.Equal(1, Count("Charge(Clone)"));
+		Assert.False(Logged("sound: charge"));
+		Do("wait 3", Charge);
+		Assert.True(Logged("sound: charge"));
+	}
+
+	[Fact]
+	public void FontSetFollowsTheScreenWidth()
+	{
+		Screen.width = 1024;
+		StartLevel();
+		Assert.Equal("big small", FontsManager.fonts[FontsManager.FONT_SMALL].name);
+		Assert.Equal("big small", Find<GraphicsInterface>().style.font.name);
+		Screen.width = 480;
+		Do("click QuitPause");
+		Engine.LoadLevel(1);
+		Assert.Equal("small small", FontsManager.fonts[0].name);
+	}
+}
