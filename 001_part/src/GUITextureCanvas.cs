@@ -71,7 +71,7 @@ public class GUITextureCanvas : MonoBehaviour
 		// false.
 		gameObject.SetActive(false);
 
-		return img.color.a == colorOff.a;
+		return img.color.a == colorOn.a;
 	}
 
 	public bool IsFadeOffCompleted()
