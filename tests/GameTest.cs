@@ -10,7 +10,7 @@ using Xunit;
 
 /// <summary>
 /// Each test starts a fresh game: every static of the engine stand-in, the game and the Host is
-/// set back to its first value, PlayerPrefs go to a file of the test's own, and the menu loads.
+/// set back to its first value and PlayerPrefs go to a file of the test's own.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
