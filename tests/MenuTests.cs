@@ -68,11 +68,11 @@ public class MenuTests : GameTest
 		Assert.True(Logged("unpaid"));
 		Assert.Equal(0, PlayerPrefs.GetInt("boughtLifes") + PlayerPrefs.GetInt("boughtMines"));
 		StoreBilling.AnswerPaidForTest(true);
-		Do("click FiveLifes", "click OneMine", "click CloseShop");
+		Do("click FiveLifes", "click OneLife", "click OneMine", "click CloseShop");
 		Assert.Null(Named("panelShop"));
-		Assert.Equal(5, PlayerPrefs.GetInt("boughtLifes"));
+		Assert.Equal(6, PlayerPrefs.GetInt("boughtLifes"));
 		Do("click Play");
-		Assert.Equal(15, GameManager.currentLifes);
+		Assert.Equal(16, GameManager.currentLifes);
 		Assert.Equal(11, GameManager.currentNuclears);
 		Assert.Equal(0, PlayerPrefs.GetInt("boughtMines"));
 	}
