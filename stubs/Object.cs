@@ -41,12 +41,6 @@ namespace UnityEngine
 			return (T) map[original];
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			Transform t = (original as GameObject ?? ((Component) (Object) original).gameObject).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
-
 		static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
 			var go = new GameObject(source.name, false) { tag = source.tag, layer = source.layer, activeSelf = source.activeSelf };
@@ -89,7 +83,7 @@ namespace UnityEngine
 
 		public static Object[] FindSceneObjectsOfType(Type type)
 		{
-			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).Where(type.IsInstanceOfType).ToArray();
+			return Engine.Active<Component>().Where(type.IsInstanceOfType).ToArray();
 		}
 
 		public override string ToString() => name;
@@ -312,7 +306,10 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
 
-		static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(Runs).ToList();
+		/// <summary>The components of this type on active objects of the scene.</summary>
+		internal static IEnumerable<T> Active<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
+
+		static List<MonoBehaviour> Behaviours() => Active<MonoBehaviour>().Where(Runs).ToList();
 
 		/// <summary>Runs the frames of the given number of seconds, or until the game quits.</summary>
 		public static void Run(float seconds)
@@ -374,16 +371,6 @@ namespace UnityEngine
 			}
 			try { m?.Invoke(b, args); }
 			catch (TargetInvocationException e) { Log("Exception in " + type.Name + "." + name + ": " + e.InnerException); }
-		}
-
-		/// <summary>Empties the scene and every engine setting, for a new run.</summary>
-		public static void Reset()
-		{
-			objects.Clear(); lines.Clear(); invokes.Clear(); destroyQueue.Clear(); touching.Clear();
-			pendingLevel = -1;
-			Time.time = 0; Time.timeScale = 1;
-			Application.quit = false;
-			Input.EndFrame(); Input.touches = new Touch[0]; Input.mousePosition = Vector3.zero; Input.button = false;
 		}
 	}
 }

@@ -47,18 +47,17 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static Collider[] Colliders() => Engine.objects.Where(o => o.activeInHierarchy && !o.destroyed).SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled).ToArray();
+		static Collider[] Colliders() => Engine.Active<Collider>().Where(c => c.enabled).ToArray();
 
 		/// <summary>Moves rigidbodies by their velocity, then sends OnTriggerEnter for each pair of colliders that began to overlap.</summary>
 		internal static void Step()
 		{
-			foreach (Rigidbody r in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Rigidbody>().ToList())
+			foreach (Rigidbody r in Engine.Active<Rigidbody>().ToList())
 				r.transform.position += r.velocity * Time.deltaTime;
-			Collider[] all = Colliders();
+			Collider[] all = Colliders().Where(c => !Engine.destroyQueue.Contains(c.gameObject)).ToArray();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++)
-					if (!Engine.destroyQueue.Contains(all[i].gameObject) && !Engine.destroyQueue.Contains(all[j].gameObject))
-						Engine.Colliding(all[i], all[j], all[i].bounds.Intersects(all[j].bounds));
+					Engine.Colliding(all[i], all[j], all[i].bounds.Intersects(all[j].bounds));
 		}
 
 		/// <summary>The nearest collider on the mask's layers that the ray meets.</summary>
