@@ -52,12 +52,13 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void LevelEndsOnlyAtTheExactQuotaWithTheScoreCaughtUp()
+	public void LevelEndsOnceTheQuotaIsReachedWithTheScoreCaughtUp()
 	{
 		StartLevel();
-		Simulator.SUBMARINES_DEFEATED = 5;
+		Simulator.SUBMARINES_DEFEATED = 3;
 		Do("wait 0.5");
-		Simulator.SUBMARINES_DEFEATED = 4;
+		Assert.False(Logged("level completed"));
+		Simulator.SUBMARINES_DEFEATED = 5;
 		Simulator.desireScore = 5000;
 		GameManager.currentScore = 0;
 		Find<GraphicsInterface>().enabled = false;

@@ -539,12 +539,12 @@ public class Simulator : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Ends the level only when the defeated count equals the quota exactly, and only after
+	/// Ends the level once the defeated count has reached the quota, and only after
 	/// desireScore has caught up with currentScore.
 	/// </summary>
 	public virtual void CheckFinalLevel()
 	{
-		if (SUBMARINES_LEVEL_LIMIT == SUBMARINES_DEFEATED)
+		if (SUBMARINES_DEFEATED >= SUBMARINES_LEVEL_LIMIT)
 		{
 			if (state == STATE_PLAYING && !showedPerfect)
 			{
