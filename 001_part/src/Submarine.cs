@@ -18,9 +18,13 @@ public class Submarine : MonoBehaviour
 	/// </summary>
 	private bool alive = true;
 
-	public virtual void Start()
+	public virtual void Awake()
 	{
 		startHitPoints = hitPoints;
+	}
+
+	public virtual void Start()
+	{
 		if (isBoss)
 			GraphicsInterfaceCanvas.bossHealth = 1;
 	}
