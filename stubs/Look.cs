@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public class Texture : Object { }
 
@@ -61,15 +61,16 @@ namespace UnityEngine
 
 		static Rect Place(Rect r) => new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height);
 
-		internal static void Draw(string what, Rect r) => drawn.Add(what + " at " + Place(r));
+		/// <summary>Lists the call with its place and the font it draws in, if any.</summary>
+		internal static void Draw(string what, Rect r, GUIStyle style = null) => drawn.Add(what + " at " + Place(r) + (style?.font == null ? "" : " in " + style.font.name));
 
-		public static void Label(Rect position, string text) => Draw("label \"" + text + "\"", position);
+		public static void Label(Rect position, string text) => Label(position, text, skin.label);
 
-		public static void Label(Rect position, string text, GUIStyle style) => Label(position, text);
+		public static void Label(Rect position, string text, GUIStyle style) => Draw("label \"" + text + "\"", position, style);
 
 		public static bool Button(Rect position, string text)
 		{
-			Draw("button \"" + text + "\"", position);
+			Draw("button \"" + text + "\"", position, skin.button);
 			return Input.buttonDown && Place(position).Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 		}
 
@@ -82,12 +83,12 @@ namespace UnityEngine
 
 	public static class GUILayout
 	{
-		public static void Label(string text) => GUI.Draw("label \"" + text + "\"", new Rect());
+		public static void Label(string text) => GUI.Draw("label \"" + text + "\"", new Rect(), GUI.skin.label);
 
 		/// <summary>Draws the window and runs its function with rects relative to the window.</summary>
 		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text)
 		{
-			GUI.Draw("window " + id, screenRect);
+			GUI.Draw("window " + id, screenRect, GUI.skin.window);
 			Vector2 old = GUI.offset;
 			GUI.offset = new Vector2(screenRect.x, screenRect.y);
 			try { func(id); }
@@ -100,7 +101,6 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		public Texture texture;
 		public Rect pixelInset;
 
 		public Rect screenRect => new Rect(transform.position.x * Screen.width + pixelInset.x, transform.position.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);

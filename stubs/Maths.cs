@@ -1,5 +1,6 @@
 // Stand-in for Unity's maths types: vectors, quaternions, matrices, colours, rects, bounds and random numbers.
 using System;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 
 namespace UnityEngine
@@ -15,14 +16,12 @@ namespace UnityEngine
 		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 		public override bool Equals(object o) => o is Vector2 v && this == v;
 		public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode();
-		public override string ToString() => $"({x:0.00}, {y:0.00})";
 	}
 
 	public struct Vector3
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
@@ -44,7 +43,7 @@ namespace UnityEngine
 		public void Normalize() => this = normalized;
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
 	}
 
 	public struct Vector4
@@ -214,7 +213,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color yellow => new Color(1, 0.92f, 0.016f, 1);
 		public static Color red => new Color(1, 0, 0, 1);
 		public static Color white => new Color(1, 1, 1, 1);

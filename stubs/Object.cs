@@ -85,8 +85,6 @@ namespace UnityEngine
 		{
 			return Engine.Active<Component>().Where(type.IsInstanceOfType).ToArray();
 		}
-
-		public override string ToString() => name;
 	}
 
 	public class GameObject : Object
@@ -126,6 +124,8 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.type) == null) AddComponent(r.type);
 			var c = (Component) Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);

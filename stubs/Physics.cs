@@ -9,20 +9,16 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public Vector3 size = Vector3.one;
-		public bool enabled = true;
 		public Bounds bounds => new Bounds(transform.position, size);
 	}
 
-	public class Collision
-	{
-		public GameObject gameObject;
-	}
+	public class Collision { }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
-		public void AddForce(Vector3 force) => velocity += force / mass;
+		/// <summary>The engine's default force mode on its fixed step of 0.02 s.</summary>
+		public void AddForce(Vector3 force) => velocity += force * 0.02f;
 	}
 
 	public struct Ray
@@ -35,7 +31,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 	}
 
 	public struct LayerMask
@@ -47,14 +42,12 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static Collider[] Colliders() => Engine.Active<Collider>().Where(c => c.enabled).ToArray();
-
 		/// <summary>Moves rigidbodies by their velocity, then sends OnTriggerEnter for each pair of colliders that began to overlap.</summary>
 		internal static void Step()
 		{
 			foreach (Rigidbody r in Engine.Active<Rigidbody>().ToList())
 				r.transform.position += r.velocity * Time.deltaTime;
-			Collider[] all = Colliders().Where(c => !Engine.destroyQueue.Contains(c.gameObject)).ToArray();
+			Collider[] all = Engine.Active<Collider>().Where(c => !Engine.destroyQueue.Contains(c.gameObject)).ToArray();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++)
 					Engine.Colliding(all[i], all[j], all[i].bounds.Intersects(all[j].bounds));
@@ -64,7 +57,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = new RaycastHit { distance = float.PositiveInfinity };
-			foreach (Collider c in Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
+			foreach (Collider c in Engine.Active<Collider>().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
 			{
 				float near = 0, far = maxDistance;
 				Bounds b = c.bounds;
@@ -78,7 +71,7 @@ namespace UnityEngine
 					far = Math.Min(far, Math.Max(t1, t2));
 					miss = near > far;
 				}
-				if (!miss && near < hitInfo.distance) hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+				if (!miss && near < hitInfo.distance) hitInfo = new RaycastHit { collider = c, distance = near };
 			}
 			return hitInfo.collider != null;
 		}

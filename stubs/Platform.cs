@@ -8,16 +8,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, IPhonePlayer, Android }
+	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer }
 	public enum SystemLanguage { English, Spanish, French, Turkish }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
+	/// <summary>AddComponent adds the required type first when the object lacks it.</summary>
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public RequireComponent(Type type) { }
+		internal Type type;
+		public RequireComponent(Type type) { this.type = type; }
 	}
 
 	public struct Touch

@@ -169,9 +169,9 @@ public class ComponentTests : GameTest
 	{
 		var o = new GameObject("x");
 		On<Collider>(o).size = new Vector3(2, 2, 2); // radius 1
-		Rigidbody r = On<Rigidbody>(o);
 		var b = On<RollABall>(o);
-		b.speed = 6;
+		Rigidbody r = o.GetComponent<Rigidbody>(); // required by RollABall
+		b.speed = 300;
 		Input.acceleration = new Vector3(0.5f, -1, 0);
 		Engine.Run(0.5f);
 		Vector3 p = o.transform.position;
