@@ -35,7 +35,7 @@ public static class Player
 
 	static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-	/// <summary>click NAME, tap X Y, hold X Y S, key NAME, tilt X Y, wait S.</summary>
+	/// <summary>click NAME, tap X Y, hold X Y S, key NAME, screen W H, wait S.</summary>
 	public static void Do(string command)
 	{
 		string[] w = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -69,9 +69,9 @@ public static class Player
 			Input.keysDown.Add(Enum.Parse<KeyCode>(w[1]));
 			Engine.Frame();
 			break;
-		case "tilt":
-			Input.acceleration = new Vector3(F(w[1]), F(w[2]), 0);
-			Engine.Frame();
+		case "screen":
+			UnityEngine.Screen.width = int.Parse(w[1]);
+			UnityEngine.Screen.height = int.Parse(w[2]);
 			break;
 		case "wait":
 			Engine.Run(F(w[1]));

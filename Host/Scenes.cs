@@ -61,7 +61,7 @@ public static class Scenes
 	{
 		buttons.Clear();
 		MainCamera();
-		Add<GUITextureControl>(Obj("Logo"), c => { c.fullScreen = true; Add<GUITexture>(c.gameObject, t => { t.texture = Blank("logo"); t.color = new Color(1, 1, 1, 1); }); });
+		Add<GUITextureControl>(Obj("Logo"), c => { c.fullScreen = true; Add<GUITexture>(c.gameObject, t => t.color = new Color(1, 1, 1, 1)); });
 		GameObject canvas = Obj("Canvas");
 		Add<CustomPurchaser>(Obj("Purchaser"));
 		GameObject menu = Obj("Menu");
@@ -172,8 +172,6 @@ public static class Scenes
 		simulator.submarine_0 = Squadron("Squadron3", 3, 1, false, enemyMissile);
 		simulator.submarine_1 = Squadron("Squadron2", 2, 2, false, enemyMissile);
 		simulator.submarine_2 = Squadron("Squadron4", 4, 1, false, enemyMissile);
-		simulator.submarine_3 = simulator.submarine_2;
-		simulator.submarine_4 = simulator.submarine_2;
 		simulator.submarine_bonus = Squadron("BonusSubmarine", 1, 3, false, enemyMissile);
 		GameObject[] bosses = new GameObject[10];
 		for (int i = 0; i < 10; i++) bosses[i] = Squadron("Boss" + (i + 1), 1, 10 + 2 * i, true, i % 2 == 0 ? enemyMissile : enemyNuclear);
@@ -184,7 +182,7 @@ public static class Scenes
 		simulator.fade = Add<GUITextureCanvas>(fade, f => f.img = Add<Image>(fade));
 		simulator.loading = Add<GUITextControl>(Obj("LoadingText", 0.5f, 0.5f), c => { c.textID = TextLibrary.TEXT_LOADING; Add<GUIText>(c.gameObject); });
 		simulator.levelInfo = Add<GUITextControl>(Obj("LevelInfoText", 0.5f, 0.6f), c => { c.textID = TextLibrary.TEXT_LEVEL; Add<GUIText>(c.gameObject); });
-		Add<InitAndFinalLocation>(Obj("ScoreBoard"), l => { l.initLocation = new Vector2(100, 95); l.finalLocation = new Vector2(85, 95); Add<GUITexture>(l.gameObject, t => { t.texture = Blank("score board"); t.pixelInset = new Rect(-60, -20, 120, 40); }); });
+		Add<InitAndFinalLocation>(Obj("ScoreBoard"), l => { l.initLocation = new Vector2(100, 95); l.finalLocation = new Vector2(85, 95); Add<GUITexture>(l.gameObject, t => t.pixelInset = new Rect(-60, -20, 120, 40)); });
 
 		GameObject machineGun = Obj("MachineGun");
 		Add<FollowTransform>(machineGun, f => f.targetTransform = shipObject.transform);
@@ -192,7 +190,7 @@ public static class Scenes
 		TouchManager touchManager = Add<TouchManager>(Obj("TouchManager"), t => t.layerMask = 1 << 10);
 		GameObject trigger = Obj("Trigger", -17, 2, null, "trigger", 10);
 		Add<Collider>(trigger, c => c.size = new Vector3(3, 3, 1));
-		Add<TriggerMachinegun>(trigger, t => { t.objectWithCollider = trigger; t.touchManager = touchManager; t.machineGunController = gunController; t.shot = new AudioClip("shot"); });
+		Add<TriggerMachinegun>(trigger, t => { t.objectWithCollider = trigger; t.touchManager = touchManager; t.machineGunController = gunController; });
 
 		GameObject canvasObject = Obj("Canvas");
 		Transform canvas = canvasObject.transform;
@@ -204,7 +202,7 @@ public static class Scenes
 		var weaponButtons = new List<GUIButtonControl>();
 		GUIButtonControl WeaponButton(string name, float x, GameObject weapon, float cooldown) => Add<GUIButtonControl>(Obj(name, x, 0.1f, weapons.transform), b =>
 		{
-			Add<GUITexture>(b.gameObject, t => { t.texture = Blank(name); t.pixelInset = new Rect(-35, -35, 70, 70); });
+			Add<GUITexture>(b.gameObject, t => t.pixelInset = new Rect(-35, -35, 70, 70));
 			b.ship = ship; b.weapon = weapon; b.timeDisabled = cooldown; b.missilePos = missilePos.transform;
 			weaponButtons.Add(b);
 		});
@@ -218,10 +216,9 @@ public static class Scenes
 
 		Add<GraphicsInterface>(Obj("GUI"), g =>
 		{
-			g.simulator = simulator; g.ship = ship; g.canvasGI = gui; g.style = new GUIStyle();
+			g.simulator = simulator; g.ship = ship; g.style = new GUIStyle();
 			g.interfaceBossInfo = new GUISkin(); g.interfaceWindowPopup = new GUISkin();
-			g.blackAlpha = Blank("black alpha"); g.firebarBottom = Blank("firebar bottom"); g.firebarScale = Blank("firebar scale");
-			g.GUIHeartTexture = new Texture2D(4, 4); g.GUICounterTexture = new Texture2D(4, 4); g.GUINuclearTexture = new Texture2D(4, 4);
+			g.blackAlpha = Blank("black alpha");
 		});
 		gui.lifes = Label("lifes", canvas, 60, 460);
 		gui.missiles = Label("missiles", canvas, 160, 460);
