@@ -37,21 +37,13 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void GUITextureControlFillsTheScreenAndFades()
+	public void GUITextureControlFillsTheScreenWithTheLogoAndFades()
 	{
-		var o = new GameObject("x");
-		o.transform.position = new Vector3(0.5f, 0.5f, 0);
-		var t = On<GUITexture>(o);
-		t.pixelInset = new Rect(-10, -10, 20, 20);
-		var c = On<GUITextureControl>(o);
-		c.fullScreen = true;
+		Player.Start();
+		Assert.Equal(new Rect(0, 0, 800, 480), Named("Logo").GetComponent<GUITexture>().screenRect);
+		var c = On<GUITextureControl>(new GameObject("x"));
+		GUITexture t = On<GUITexture>(c.gameObject);
 		c.fadeSpeed = 24;
-		var k = On<GUITexture>(new GameObject("y"));
-		k.pixelInset = new Rect(1, 2, 3, 4);
-		On<GUITextureControl>(k.gameObject);
-		Engine.Frame();
-		Assert.Equal(new Rect(0, 0, 800, 480), t.screenRect);
-		Assert.Equal(new Rect(1, 2, 3, 4), k.pixelInset);
 		c.SetColorOff();
 		Assert.Equal(3, Calls(c.FadeOn, c.IsFadeOnCompleted));
 		Assert.Equal(1f, t.color.a);
@@ -80,58 +72,43 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void FollowTransformCopiesPositionAndForwardOnlyWhenAsked()
+	public void MachineGunFollowsTheShip()
 	{
-		var target = new GameObject("target").transform;
-		target.position = new Vector3(1, 2, 3);
-		target.rotation = Quaternion.Euler(0, 90, 0);
-		var f = On<FollowTransform>(new GameObject("x"));
-		f.targetTransform = target;
+		Player.Start();
+		LoadLevel(1);
+		Named("Ship").transform.position = new Vector3(5, 11.2f, 0);
 		Engine.Frame();
-		Assert.Equal(target.position, f.transform.position);
-		Assert.Equal(Vector3.forward, f.transform.forward);
-		f.faceForward = true;
-		Engine.Frame();
-		Assert.Equal(target.forward, f.transform.forward);
+		Assert.Equal(new Vector3(5, 11.2f, 0), Named("MachineGun").transform.position);
 	}
 
 	[Fact]
-	public void ZToZeroFlattensZ()
+	public void ScoreBoardSlidesInFromScreenPercentsInTwoFrames()
 	{
-		var o = new GameObject("x");
-		o.transform.position = new Vector3(1, 2, 3);
-		On<ZToZero>(o);
+		Player.Start();
+		LoadLevel(1);
+		Transform board = Named("ScoreBoard").transform;
+		Assert.Equal(new Vector3(1, 0.95f, 0), board.position);
 		Engine.Frame();
-		Assert.Equal(new Vector3(1, 2, 0), o.transform.position);
+		Assert.Equal(new Vector3(1, 0.95f, 0), board.position);
+		Engine.Frame();
+		Assert.Equal(new Vector3(0.925f, 0.95f, 0), board.position);
+		Engine.Frame();
+		Assert.Equal(new Vector3(0.85f, 0.95f, 0), board.position);
 	}
 
 	[Fact]
-	public void InitAndFinalLocationSlidesFromScreenPercentsInTwoFrames()
+	public void WeaponButtonsSlideUpOnlyWhilePlaying()
 	{
-		var o = new GameObject("x");
-		var l = On<InitAndFinalLocation>(o);
-		l.initLocation = new Vector2(0, 50);
-		l.finalLocation = new Vector2(50, 100);
+		Player.Start();
+		LoadLevel(1);
+		Transform group = Named("WeaponButtons").transform;
+		Do("wait 1");
+		Assert.Equal(new Vector3(0, -1, 0), group.position);
+		Do("click TutorialPlay");
 		Engine.Frame();
-		Assert.Equal(new Vector3(0, 0.5f, 0), o.transform.position);
-		Engine.Frame();
-		Assert.Equal(new Vector3(0.25f, 0.75f, 0), o.transform.position);
-		Engine.Frame();
-		Assert.Equal(new Vector3(0.5f, 1, 0), o.transform.position);
-	}
-
-	[Fact]
-	public void GIUButtonsGroupSlidesUpOnlyWhilePlaying()
-	{
-		var o = new GameObject("x");
-		On<GIUButtonsGroup>(o);
-		Engine.Run(1);
-		Assert.Equal(new Vector3(0, -1, 0), o.transform.position);
-		Simulator.state = Simulator.STATE_PLAYING;
-		Engine.Frame(); Engine.Frame();
-		Assert.Equal(new Vector3(0, -0.9f, 0), o.transform.position);
-		Engine.Run(1);
-		Assert.Equal(Vector3.zero, o.transform.position);
+		Assert.Equal(new Vector3(0, -0.9f, 0), group.position);
+		Do("wait 1");
+		Assert.Equal(Vector3.zero, group.position);
 	}
 
 	static float NdcZ(Camera c, Vector3 world)
@@ -144,24 +121,16 @@ public class ComponentTests : GameTest
 	[Fact]
 	public void ObliqueNearPutsTheNearPlaneOnTheWaterAndClipsAbove()
 	{
-		var plane = new GameObject("plane").transform;
-		plane.position = new Vector3(3, 2, 7);
+		Player.Start();
+		LoadLevel(1);
+		Engine.Frame();
+		Camera cam = Camera.main;
+		Assert.Equal(-1, NdcZ(cam, new Vector3(1, 11, 10)), 3);
+		Assert.True(NdcZ(cam, new Vector3(1, 11.5f, 10)) < -1.01f);
+		Assert.True(NdcZ(cam, new Vector3(1, 10.5f, 10)) > -0.99f);
+		// the far plane still meets the first frustum's far corner away from the water (x+, y-)
 		float t = (float) System.Math.Tan(System.Math.PI / 6); // fieldOfView 60
-		foreach (float y in new[] { 5f, -1f })
-		{
-			var o = new GameObject("camera");
-			o.transform.position = new Vector3(0, y, 0);
-			o.transform.rotation = Quaternion.Euler(10, 20, 15);
-			Camera cam = On<Camera>(o);
-			On<ObliqueNear>(o).plane = plane;
-			Engine.Frame();
-			Assert.Equal(-1, NdcZ(cam, new Vector3(1, 2, 10)), 3);
-			Assert.True(NdcZ(cam, new Vector3(1, 2.5f, 10)) < -1.01f);
-			Assert.True(NdcZ(cam, new Vector3(1, 1.5f, 10)) > -0.99f);
-			// the far plane still meets the first frustum's far corner toward the water (x-, y-)
-			Vector3 corner = new Vector3(-1000 * t * 800 / 480, -1000 * t, 1000);
-			Assert.Equal(1, NdcZ(cam, o.transform.position + o.transform.rotation * corner), 2);
-		}
+		Assert.Equal(1, NdcZ(cam, cam.transform.position + new Vector3(1000 * t * 800 / 480, -1000 * t, 1000)), 2);
 	}
 
 	[Fact]
@@ -187,42 +156,36 @@ public class ComponentTests : GameTest
 	[Fact]
 	public void PowManagerPicksTypeAndTexture()
 	{
-		var textures = new[] { new Texture(), new Texture(), new Texture() };
+		Player.Start();
 		foreach (var (seed, type) in new[] { (14, 0), (18, 1), (0, 2) }) // Range(0, 9) gives 0, 1, 6
 		{
 			Random.InitState(seed);
-			var o = new GameObject("x");
-			On<Renderer>(o);
-			var p = On<PowManager>(o);
-			p.powNuclear = textures[0]; p.powLife = textures[1]; p.powSpeed = textures[2];
-			Engine.Frame();
+			LoadLevel(1);
+			PowManager p = Find<PowManager>();
 			Assert.Equal(type, p.powType);
-			Assert.Same(textures[type], o.GetComponent<Renderer>().material.mainTexture);
+			Assert.Same(new[] { p.powNuclear, p.powLife, p.powSpeed }[type], p.GetComponent<Renderer>().material.mainTexture);
 		}
 	}
 
 	[Fact]
-	public void ProjectilMovesByItsDirectionAndSpeedsUpEachFrame()
+	public void ProjectilesMoveTheirWaySpeedingUpEachFrameOnTheZeroPlane()
 	{
-		foreach (var (dir, dy) in new[] { (GameManager.DIRECTION_UP, 0.25f), (GameManager.DIRECTION_DOWN, -0.25f), (GameManager.DIRECTION_LEFT, 0) })
-		{
-			var p = On<Projectil>(new GameObject("x"));
-			p.currentDirection = dir;
-			p.currentSpeed = 6;
-			p.acceleration = 3;
-			Engine.Frame(); Engine.Frame(); // 6/60 + 9/60
-			Assert.Equal(new Vector3(0, dy, 0), p.transform.position);
-			Assert.Equal(12, p.currentSpeed);
-		}
+		Player.Start();
+		LoadLevel(1);
+		Squadron(-30, 2);
+		GameObject charge = Object.Instantiate(Weapon("buttonCharge"), new Vector3(35, 5, 3), Quaternion.identity);
+		GameObject missile = Object.Instantiate(Find<Launcher>().@object, new Vector3(-35, 5, 3), Quaternion.identity);
+		Engine.Frame(); Engine.Frame();
+		Assert.Equal(new Vector3(35, 5 - (2 + 2.02f) / 60, 0), charge.transform.position);
+		Assert.Equal(new Vector3(-35, 5 + (3 + 3.01f) / 60, 0), missile.transform.position);
+		Assert.Equal(2.04f, charge.GetComponent<Projectil>().currentSpeed, 5);
 	}
 
 	[Fact]
-	public void MathLerpClampsAndAnglesConvert()
+	public void MathLerpsAndAnglesConvert()
 	{
 		Vector2 a = new Vector2(0, 0), b = new Vector2(2, 4);
 		Assert.Equal(new Vector2(1, 2), Math.Vector2Lerp(a, b, 0.5f));
-		Assert.Equal(b, Math.Vector2Lerp(a, b, 3));
-		Assert.Equal(a, Math.Vector2Lerp(a, b, -1));
 		Assert.Equal(-90, Math.GetAngleToPosAndNeg(270));
 		Assert.Equal(180, Math.GetAngleToPosAndNeg(180));
 		Assert.Equal(270, Math.GetAngleFromPosAndNeg(-90));

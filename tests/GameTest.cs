@@ -45,7 +45,12 @@ public abstract class GameTest : IDisposable
 			}
 	}
 
-	public void Dispose() => File.Delete(prefsFile);
+	/// <summary>A test whose run wrote an exception out (as the engine does, and plays on) fails.</summary>
+	public void Dispose()
+	{
+		File.Delete(prefsFile);
+		Assert.DoesNotContain(Engine.lines, l => l.StartsWith("Exception in"));
+	}
 
 	protected static void Do(params string[] commands)
 	{
@@ -61,6 +66,16 @@ public abstract class GameTest : IDisposable
 	protected static bool Logged(string line) => Engine.lines.Any(l => l.Contains(line));
 
 	protected static int Count(string name) => Engine.objects.Count(o => o.name == name);
+
+	/// <summary>The level scene of the given level, loaded at once (after Player.Start).</summary>
+	protected static Simulator LoadLevel(int level)
+	{
+		GameManager.currentLevel = level;
+		Engine.LoadLevel(GameManager.LOAD_LEVELS);
+		return Find<Simulator>();
+	}
+
+	protected static GameObject Weapon(string button) => Named(button).GetComponent<GUIButtonControl>().weapon;
 
 	/// <summary>From the menu through Continue into a saved level.</summary>
 	protected static void ContinueAt(int level, int counters = 10)

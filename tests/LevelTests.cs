@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -49,21 +50,23 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void SquadronsEnterFromTheSideCrossAndTurnBack()
+	public void SquadronsEnterFromTheSideCrossAndTurnBackAtBothEnds()
 	{
 		StartLevel();
 		Do("wait 1.5");
 		SquadronManager squadron = Find<SquadronManager>();
 		Assert.Equal(Simulator.SUBMARINES_GENERATED, squadron.planes.Length);
-		float x = squadron.transform.position.x;
+		float x = squadron.transform.position.x, way = -System.Math.Sign(x);
 		Assert.True(System.Math.Abs(x) > 27);
-		Do("wait 1");
-		Assert.True(System.Math.Abs(squadron.transform.position.x) < System.Math.Abs(x));
-		Do("wait 19");
-		float far = squadron.transform.position.x;
-		Assert.True(far * x < 0);
-		Do("wait 1");
-		Assert.True(System.Math.Abs(squadron.transform.position.x) < System.Math.Abs(far));
+		for (int turn = 0; turn < 3; turn++, way = -way)
+		{
+			// the formation faces the way it goes: its planes trail behind the leader on its -x
+			Assert.Equal(way, System.Math.Sign((squadron.transform.rotation * new Vector3(1, 0, 0)).x));
+			float before = squadron.transform.position.x;
+			Do("wait 1");
+			Assert.Equal(way, System.Math.Sign(squadron.transform.position.x - before));
+			Do("wait 18");
+		}
 	}
 
 	[Fact]
@@ -93,8 +96,9 @@ public class LevelTests : GameTest
 		Assert.Equal(1, Count("NuclearMissile(Clone)"));
 		Assert.Equal(9, GameManager.currentNuclears);
 		Assert.Null(Named("buttonMissile"));
+		int planes = Object.FindSceneObjectsOfType(typeof(Submarine)).Length;
 		Do("click NuclearStrike");
-		Assert.True(Simulator.SUBMARINES_DEFEATED >= 3);
+		Assert.Equal(planes, Simulator.SUBMARINES_DEFEATED); // six hits each, but each dies once
 		Assert.False(squadron);
 	}
 
@@ -132,27 +136,30 @@ public class LevelTests : GameTest
 		Assert.True(Logged("sound: underwater explosion"));
 		Assert.Equal("1/4", TextOf("lefts"));
 		Assert.Equal("000010", TextOf("scores"));
+		int n = 1 + Object.FindSceneObjectsOfType(typeof(Submarine)).Length;
 		Do("click NuclearStrike", "wait 0.1");
-		int n = Simulator.SUBMARINES_DEFEATED;
-		Assert.True(n >= 3);
+		Assert.Equal(n, Simulator.SUBMARINES_DEFEATED);
 		Assert.Equal(10 * n * (n + 1) / 2, Simulator.desireScore);
 		Assert.Equal("x" + n, TextOf("txtBonus"));
 	}
 
 	[Fact]
-	public void EnemyHitsCostLivesDownToGameOverThenRetryPanel()
+	public void LaunchersFireAtRandomHitsCostLivesDownToGameOverThenRetryPanel()
 	{
 		StartLevel();
 		GameManager.currentLifes = 2;
-		EnemyShotAtShip();
+		Squadron(0, 8);
+		for (int i = 0; i < 40 && GameManager.currentLifes > 1; i++) Do("wait 0.25");
 		Assert.Equal(1, GameManager.currentLifes);
 		Assert.Null(Named("panelGameOver"));
-		Object.Instantiate(Find<Launcher>().@object, new Vector3(0, 10, 0), Quaternion.identity);
-		Do("wait 0.5");
+		for (int i = 0; i < 40 && GameManager.currentLifes > 0; i++) Do("wait 0.25");
 		Assert.Equal(0, GameManager.currentLifes);
 		Assert.NotNull(Named("panelGameOver"));
 		Assert.Equal("Game over", TextOf("txtGameOver"));
-		Do("wait 4");
+		Object.Instantiate(Find<Launcher>().@object, new Vector3(0, 10, 0), Quaternion.identity); // a shot still rising
+		Do("wait 0.5");
+		Assert.Equal(0, GameManager.currentLifes);
+		Do("wait 3.5");
 		Assert.NotNull(Named("panelRetry"));
 	}
 
@@ -213,7 +220,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void FifthLevelAsksToSaveAndYesSavesTheNext()
+	public void FifthAndBossLevelsAskToSaveYesSavesTheNextNoDoesNot()
 	{
 		ContinueAt(5);
 		Do("click TutorialPlay");
@@ -223,19 +230,43 @@ public class LevelTests : GameTest
 		Do("click SaveYes");
 		Assert.Equal(6, PlayerPrefs.GetInt("storedLevel"));
 		Assert.True(Logged("ad: interstitial requested"));
+		NewRun();
+		ContinueAt(10);
+		Do("click BossStart");
+		Simulator.SUBMARINES_DEFEATED = Simulator.SUBMARINES_LEVEL_LIMIT;
+		Do("wait 2.1");
+		Assert.NotNull(Named("panelSaveProgress"));
+		Do("click SaveNo");
+		Assert.Equal(10, PlayerPrefs.GetInt("storedLevel"));
+		Assert.True(Logged("ad: interstitial requested"));
+		Do("wait 1.1");
+		Assert.Equal(11, GameManager.currentLevel);
 	}
 
 	[Fact]
-	public void AchievementIsStoredAndSoundedOnceBehindTheEditionGate()
+	public void AchievementIsStoredAndSoundedOnceBehindTheEditionGateAndKeptForTheNextRun()
 	{
 		StartLevel();
-		Simulator.SCORE_BONUS = 10;
+		Simulator.SCORE_BONUS = 20;
 		Do("wait 6");
 		Assert.Equal(0, PlayerPrefs.GetInt("UNL_MR_ACCURACY_1"));
 		Config.LITE_VERSION = false;
 		Do("wait 6");
 		Assert.Equal(1, PlayerPrefs.GetInt("UNL_MR_ACCURACY_1"));
-		Assert.Single(Engine.lines.Where(l => l == "sound: achievement"));
+		Assert.Equal(1, PlayerPrefs.GetInt("MR_ACCURACY_2"));
+		Assert.Equal(2, Engine.lines.Count(l => l == "sound: achievement"));
+		NewRun();
+		// the program starts anew on the same prefs: Achievement's type initializer runs again
+		var initializer = new DynamicMethod("Achievement", null, null, typeof(Achievement), true);
+		ILGenerator il = initializer.GetILGenerator();
+		il.Emit(OpCodes.Call, typeof(Achievement).TypeInitializer);
+		il.Emit(OpCodes.Ret);
+		initializer.Invoke(null, null);
+		StartLevel();
+		Config.LITE_VERSION = false;
+		Simulator.SCORE_BONUS = 20;
+		Do("wait 6");
+		Assert.False(Logged("sound: achievement"));
 	}
 
 	[Fact]
@@ -266,13 +297,14 @@ public class LevelTests : GameTest
 	[Fact]
 	public void FontSetFollowsTheScreenWidth()
 	{
-		Screen.width = 1024;
-		StartLevel();
-		Assert.Equal("big small", FontsManager.fonts[FontsManager.FONT_SMALL].name);
-		Assert.Equal("big small", Find<GraphicsInterface>().style.font.name);
-		Screen.width = 480;
-		Do("click QuitPause");
-		Engine.LoadLevel(1);
-		Assert.Equal("small small", FontsManager.fonts[0].name);
+		Player.Start();
+		foreach (var (screen, fonts) in new[] { ("480 320", "small"), ("800 480", "medium"), ("1024 768", "big") })
+		{
+			Do("screen " + screen, "wait 1.2", "click Play", "wait 1.2");
+			Assert.Equal(fonts + " small", FontsManager.fonts[FontsManager.FONT_SMALL].name);
+			Do("click TutorialPlay", "wait 0.1");
+			Assert.Equal(fonts + " small", Find<GraphicsInterface>().style.font.name);
+			Do("key Escape", "click QuitPause", "wait 0.1");
+		}
 	}
 }

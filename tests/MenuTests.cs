@@ -43,11 +43,13 @@ public class MenuTests : GameTest
 		GameManager.SaveProgress();
 		NewRun();
 		Player.Start();
-		Do("click Continue", "wait 1.2");
+		StoreBilling.AnswerPaidForTest(true);
+		Do("click Shop", "click OneLife", "click CloseShop", "click Continue", "wait 1.2");
 		Assert.NotNull(Find<Simulator>());
 		Assert.Equal(5, GameManager.currentLevel);
 		Assert.Equal(250, GameManager.currentScore);
-		Assert.Equal(7, GameManager.currentLifes);
+		Assert.Equal(7, GameManager.currentLifes); // a resumed game discards what was bought
+		Assert.Equal(0, PlayerPrefs.GetInt("boughtLifes"));
 	}
 
 	[Fact]
@@ -68,12 +70,13 @@ public class MenuTests : GameTest
 		Assert.True(Logged("unpaid"));
 		Assert.Equal(0, PlayerPrefs.GetInt("boughtLifes") + PlayerPrefs.GetInt("boughtMines"));
 		StoreBilling.AnswerPaidForTest(true);
-		Do("click FiveLifes", "click OneLife", "click OneMine", "click CloseShop");
+		Do("click FiveLifes", "click OneLife", "click OneMine", "click FiveMines", "click CloseShop");
 		Assert.Null(Named("panelShop"));
 		Assert.Equal(6, PlayerPrefs.GetInt("boughtLifes"));
 		Do("click Play");
 		Assert.Equal(16, GameManager.currentLifes);
-		Assert.Equal(11, GameManager.currentNuclears);
+		Assert.Equal(16, GameManager.currentNuclears);
+		Assert.Equal(10, GameManager.currentCounters);
 		Assert.Equal(0, PlayerPrefs.GetInt("boughtMines"));
 	}
 
@@ -100,10 +103,13 @@ public class MenuTests : GameTest
 		CultureInfo culture = CultureInfo.CurrentUICulture;
 		try
 		{
-			CultureInfo.CurrentUICulture = new CultureInfo("es-ES");
-			Player.Start();
-			Assert.Equal("es", GameManager.LANGUAGE);
-			Assert.NotEqual("Play", TextOf("txtPlay"));
+			foreach (var (name, play) in new[] { ("es-ES", "Jugar"), ("fr-FR", "Jouer"), ("tr-TR", "Oyna"), ("de-DE", "Play") })
+			{
+				NewRun();
+				CultureInfo.CurrentUICulture = new CultureInfo(name);
+				Player.Start();
+				Assert.Equal(play, TextOf("txtPlay"));
+			}
 		}
 		finally { CultureInfo.CurrentUICulture = culture; }
 	}

@@ -1,19 +1,9 @@
-using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 public class RuleTests : GameTest
 {
-	static Simulator LoadLevel(int level)
-	{
-		GameManager.currentLevel = level;
-		Engine.LoadLevel(GameManager.LOAD_LEVELS);
-		return Find<Simulator>();
-	}
-
-	static GameObject Weapon(string button) => Named(button).GetComponent<GUIButtonControl>().weapon;
-
 	static GameObject Spawn(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
 
 	[Fact]
@@ -71,78 +61,10 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void SaveNoGoesOnWithoutSavingAndBossLevelsAskToo()
-	{
-		ContinueAt(10);
-		Do("click BossStart");
-		Simulator.SUBMARINES_DEFEATED = Simulator.SUBMARINES_LEVEL_LIMIT;
-		Do("wait 2.1");
-		Assert.NotNull(Named("panelSaveProgress"));
-		Do("click SaveNo");
-		Assert.Equal(10, PlayerPrefs.GetInt("storedLevel"));
-		Assert.True(Logged("ad: interstitial requested"));
-		Do("wait 1.1");
-		Assert.Equal(11, GameManager.currentLevel);
-	}
-
-	[Fact]
-	public void ScoreCountsUpByHalvesThenTensWithoutPassingTheTarget()
-	{
-		var hud = new GameObject("hud").AddComponent<GraphicsInterface>();
-		GameManager.currentScore = 0;
-		Simulator.desireScore = 150;
-		hud.UpdateScore();
-		Assert.Equal(75, GameManager.currentScore);
-		hud.UpdateScore();
-		Assert.Equal(85, GameManager.currentScore);
-		Simulator.desireScore = 88;
-		hud.UpdateScore();
-		Assert.Equal(88, GameManager.currentScore);
-	}
-
-	[Fact]
-	public void NewGameSpendsBoughtExtrasLoadGameDiscardsThemSaveKeepsTheNextLevel()
-	{
-		GameManager.Initialize();
-		Assert.False(GameManager.allowContinue);
-		Assert.Equal(1, GameManager.storedScore);
-		PlayerPrefs.SetInt("boughtLifes", 3);
-		PlayerPrefs.SetInt("boughtMines", 2);
-		GameManager.NewGame();
-		Assert.Equal(13, GameManager.currentLifes);
-		Assert.Equal(12, GameManager.currentNuclears);
-		Assert.Equal(10, GameManager.currentCounters);
-		GameManager.currentLevel = 9;
-		GameManager.SaveProgress();
-		Assert.Equal(10, GameManager.storedLevel);
-		PlayerPrefs.SetInt("boughtLifes", 4);
-		GameManager.LoadGame();
-		Assert.Equal(10, GameManager.currentLevel);
-		Assert.Equal(13, GameManager.currentLifes);
-		Assert.Equal(0, PlayerPrefs.GetInt("boughtLifes"));
-	}
-
-	[Fact]
 	public void ScoreStringCarriesGameRankingAndSevenTimesTheScore()
 	{
 		GameManager.currentScore = 120;
 		Assert.Matches(new Regex("^[1p045678j]04[1p045678j]04[1p045678j]840$"), GameManager.GenerateScoreString());
-	}
-
-	[Fact]
-	public void LanguageIsSpanishFrenchTurkishOrElseEnglish()
-	{
-		CultureInfo culture = CultureInfo.CurrentUICulture;
-		try
-		{
-			foreach (var (name, language) in new[] { ("fr-FR", "fr"), ("tr-TR", "tr"), ("de-DE", "en") })
-			{
-				CultureInfo.CurrentUICulture = new CultureInfo(name);
-				GameManager.SetLanguage();
-				Assert.Equal(language, GameManager.LANGUAGE);
-			}
-		}
-		finally { CultureInfo.CurrentUICulture = culture; }
 	}
 
 	[Fact]
@@ -188,14 +110,23 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void BossHealthBarFollowsItsHitPoints()
+	public void BossBarFollowsItsHitPointsABossScoresAsOneAndTheNextBossStartsFull()
 	{
 		ContinueAt(10);
-		Do("click BossStart", "wait 2.1");
+		Do("click BossStart");
+		for (int i = 0; i < 300 && Named("Boss") == null; i++) Engine.Frame();
 		Submarine boss = Named("Boss").GetComponent<Submarine>();
+		int hitPoints = boss.hitPoints;
+		Do("click NuclearStrike"); // in the frame the boss came, before its Start
 		boss.ReceivingImpact(0, 0);
 		Do("wait 0.02");
-		Assert.Equal((boss.hitPoints) / (boss.hitPoints + 1f), Named("barHealth").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
+		Assert.Equal((hitPoints - 7f) / hitPoints, Named("barHealth").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
+		for (int i = 8; i < hitPoints; i++) boss.ReceivingImpact(0, 0);
+		int score = Simulator.desireScore, bonus = Simulator.SCORE_BONUS;
+		boss.ReceivingImpact(0, 0);
+		Assert.Equal(score + Simulator.SCORE_BOSS * (bonus + 1), Simulator.desireScore);
+		Do("wait 0.02", "key Escape", "click QuitPause", "wait 0.1", "click Continue", "wait 1.2", "click BossStart", "wait 2.1");
+		Assert.Equal(1, Named("barHealth").GetComponent<UnityEngine.UI.Image>().fillAmount);
 	}
 
 	[Fact]
