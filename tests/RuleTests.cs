@@ -13,12 +13,16 @@ public class RuleTests : GameTest
 		Simulator simulator = LoadLevel(7);
 		Assert.Equal(28, Simulator.SUBMARINES_LEVEL_LIMIT);
 		Assert.False(simulator.isBossLevel);
+		LoadLevel(41);
+		Assert.Equal(164, Simulator.SUBMARINES_LEVEL_LIMIT);
 		simulator = LoadLevel(40);
 		Assert.Equal(60, Simulator.SUBMARINES_LEVEL_LIMIT);
 		Assert.Equal(4, simulator.bossLevel);
 		Do("wait 0.02", "click BossStart", "wait 1.6");
 		Assert.Equal(1, Count("Boss"));
-		Assert.Equal(0, Simulator.SUBMARINES_GENERATED);
+		Assert.Equal(1, Simulator.SUBMARINES_GENERATED);
+		Do("wait 30");
+		Assert.Equal(4, Count("Boss"));
 		simulator = LoadLevel(100);
 		Assert.Equal(5, simulator.bossLevel);
 		Assert.Equal(400, Simulator.SUBMARINES_LEVEL_LIMIT);

@@ -177,9 +177,9 @@ public class Simulator : MonoBehaviour
 		// Every tenth level counts as a boss level, mini boss levels included.
 		isBossLevel = (GameManager.currentLevel % 10) == 0;
 		// Applies the first decimal digit helper to the level modulo 100; level 140 gives 40, and
-		// when that digit is 4 the level is a mini boss level.
+		// a boss level whose digit is 4 is a mini boss level.
 		bossLevel = bossLevel = CustomTools.GetFirstDecimalDigit(GameManager.currentLevel % (LEVELS_PER_ROUND * 2));
-		isMiniBossLevel = bossLevel == 4;
+		isMiniBossLevel = isBossLevel && bossLevel == 4;
 		if (isBossLevel && !isMiniBossLevel)
 		{
 			// Levels 100, 200 and so on give 0 here, so they are given boss 5 instead.
@@ -323,8 +323,7 @@ public class Simulator : MonoBehaviour
 			GameObject o = null;
 			if (isMiniBossLevel)
 			{
-				// Mini boss levels spawn only boss_4 in this method. That case does not add to the
-				// active or generated counts, so the spawn limits never stop it.
+				// Mini boss levels spawn only boss_4 in this method.
 				r = 10;
 			}
 			switch (r)
@@ -371,6 +370,8 @@ public class Simulator : MonoBehaviour
 			case 10:
 				o = (GameObject) Instantiate(boss_4, new Vector3(GetSubmarineX(boss_4), GetSubmarineY(), 0), Quaternion.identity);
 				squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+				SUBMARINES_ACTIVES += squadron.planes.Length;
+				SUBMARINES_GENERATED += squadron.planes.Length;
 				break;
 			}
 			squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
