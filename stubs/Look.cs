@@ -15,7 +15,10 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { name = "blank " + width + "x" + height; }
 	}
 
-	public class Sprite : Object { }
+	public class Sprite : Object
+	{
+		public Texture2D texture;
+	}
 
 	public class Font : Object { }
 

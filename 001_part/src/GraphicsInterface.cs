@@ -234,7 +234,7 @@ public class GraphicsInterface : MonoBehaviour
         SetSkinFont(GUI.skin,FontsManager.FONT_SMALL);
         // bossLevel is 1-based; it must be between 1 and the number of sprites under
         // Resources/Textures-boss or the index throws.
-        captainTexture = ((Texture) (bossTextures[simulator.bossLevel-1]));
+        captainTexture = ((Sprite) (bossTextures[simulator.bossLevel-1])).texture;
         GUI.DrawTexture(WindowManager.rectScreen,captainTexture,ScaleMode.StretchToFill);
         GUI.Label(WindowManager.rectTextOnImageAndText,TextLibrary.GetString(TextLibrary.TEXT_FIRST_BOSS_ID + simulator.bossLevel));
         // Keeps the game frozen every GUI pass while the boss card is open; only the close button
