@@ -215,8 +215,8 @@ public class GameManager  : MonoBehaviour  {
 	
 	public static void SetLanguage(){
 		LANGUAGE = "en";
-		// On iPhone the language comes from the saved "language" key instead of the system
-		// language.
+		// On iPhone the language comes from the saved "language" key, when one is saved, instead
+		// of the system language.
 		if( Application.platform != RuntimePlatform.IPhonePlayer ){
 			if( Application.systemLanguage.ToString() == "Spanish" ){
 				LANGUAGE = "es";
@@ -227,7 +227,7 @@ public class GameManager  : MonoBehaviour  {
 			}else{
 				LANGUAGE = "en";
 			}
-		}else{
+		}else if( PlayerPrefs.HasKey( "language" ) ){
 			LANGUAGE = PlayerPrefs.GetString( "language" );
 		}
 	}
