@@ -190,7 +190,8 @@ public static class Scenes
 		TouchManager touchManager = Add<TouchManager>(Obj("TouchManager"), t => t.layerMask = 1 << 10);
 		GameObject trigger = Obj("Trigger", -17, 2, null, "trigger", 10);
 		Add<Collider>(trigger, c => c.size = new Vector3(3, 3, 1));
-		Add<TriggerMachinegun>(trigger, t => { t.objectWithCollider = trigger; t.touchManager = touchManager; t.machineGunController = gunController; });
+		Add<AudioSource>(trigger);
+		Add<TriggerMachinegun>(trigger, t => { t.objectWithCollider = trigger; t.touchManager = touchManager; t.machineGunController = gunController; t.shot = new AudioClip("machine gun shot"); });
 
 		GameObject canvasObject = Obj("Canvas");
 		Transform canvas = canvasObject.transform;

@@ -120,6 +120,7 @@ public class LevelTests : GameTest
 		Do("wait 3", "hold 63 160 0.5");
 		Assert.True(Count("Bullet(Clone)") >= 20);
 		Assert.True(Logged("sound: shoot"));
+		Assert.True(Logged("sound: machine gun shot"));
 		int bullets = Count("Bullet(Clone)");
 		Do("wait 0.1");
 		Assert.True(Count("Bullet(Clone)") <= bullets);

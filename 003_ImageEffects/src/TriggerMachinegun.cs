@@ -33,7 +33,8 @@ public class TriggerMachinegun : MultiTouchListener
 		{
 			machineGunController.LaunchProjectile();
 		
-			AudioSource field = GetComponent<AudioSource>();
+			audio = GetComponent<AudioSource>();
+			audio.PlayOneShot(shot);
 		}
 	}
 
