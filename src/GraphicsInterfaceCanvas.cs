@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -113,7 +112,7 @@ public class GraphicsInterfaceCanvas : MonoBehaviour
 			if (Simulator.SCORE_BONUS > 1)
 			{
 				txtBonus.gameObject.SetActive(true);
-				txtBonus.text = RuntimeServices.op_Addition("x", Simulator.SCORE_BONUS);
+				txtBonus.text = "x" + Simulator.SCORE_BONUS;
 			}
 			else
 			{
@@ -122,7 +121,7 @@ public class GraphicsInterfaceCanvas : MonoBehaviour
 			// numOfLifes stays null until UpdateGameValues runs, so that call must come first.
 			lifes.text = numOfLifes.ToString();
 			missiles.text = numOfNuclears.ToString();
-			lefts.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(Simulator.SUBMARINES_DEFEATED, "/"), Simulator.SUBMARINES_LEVEL_LIMIT);
+			lefts.text = Simulator.SUBMARINES_DEFEATED + "/" + Simulator.SUBMARINES_LEVEL_LIMIT;
 			scores.text = CustomTools.GetScoreDigit(GameManager.currentScore);
 		}
 	}
@@ -130,9 +129,9 @@ public class GraphicsInterfaceCanvas : MonoBehaviour
 	public virtual void UpdateGameValues()
 	{
 		// Pads to at least two characters, for example 7 gives "07" and 12 gives "12".
-		numOfLifes = RuntimeServices.op_Addition(string.Empty, GetStringCustomized(GameManager.currentLifes));
-		numOfCounters = RuntimeServices.op_Addition(string.Empty, GetStringCustomized(GameManager.currentCounters));
-		numOfNuclears = RuntimeServices.op_Addition(string.Empty, GetStringCustomized(GameManager.currentNuclears));
+		numOfLifes = GetStringCustomized(GameManager.currentLifes);
+		numOfCounters = GetStringCustomized(GameManager.currentCounters);
+		numOfNuclears = GetStringCustomized(GameManager.currentNuclears);
 	}
 
 	/// <summary>
@@ -142,9 +141,9 @@ public class GraphicsInterfaceCanvas : MonoBehaviour
 	{
 		if (num >= 10)
 		{
-			return RuntimeServices.op_Addition(string.Empty, num);
+			return num.ToString();
 		}
-		return RuntimeServices.op_Addition("0", num);
+		return "0" + num;
 	}
 
 	public virtual void Pause()
@@ -205,7 +204,7 @@ public class GraphicsInterfaceCanvas : MonoBehaviour
 	{
 		Debug.Log("launch next ");
 		HideAll();
-		txtCurrentLevel.text = RuntimeServices.op_Addition(string.Empty, cl);
+		txtCurrentLevel.text = cl.ToString();
 		panelNextLevel.SetActive(true);
 	}
 
