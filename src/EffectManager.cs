@@ -14,7 +14,7 @@ public class EffectManager : MonoBehaviour
     public virtual void Awake () {
         // Plays every clip once muted at load, which warms them up before they are heard.
         gameObject.AddComponent(typeof(AudioSource));
-        audioSource = (AudioSource)GetComponent(typeof(AudioSource));
+        audioSource = GetComponent<AudioSource>();
         audioClips = new AudioClip[auxAudioClips.Length];
         audioSource.volume = 0;
         GetComponent<AudioSource>().mute = true;

@@ -71,7 +71,7 @@ public class GUIButtonControl : MonoBehaviour
 					else if (weapon.gameObject.tag == "mine_nuclear" && GameManager.currentNuclears > 0)
 					{
 						position = new Vector3((ship.transform.position.x),ship.transform.position.y,0);
-						GameObject mine = Instantiate(weapon,position,Quaternion.identity);
+						Instantiate(weapon,position,Quaternion.identity);
 
 						EffectManager.PlaySound(SoundsLibrary.GEN_NUCLEAR_MISSILE);
 					}

@@ -66,7 +66,7 @@ public class ImpactManagerForComplex : MonoBehaviour
                     // Ship damage only counts during play, so hits after game over are ignored.
                     if (Simulator.state == Simulator.STATE_PLAYING) {
                         ReceivingShipImpact();
-                        Ship ship = (Ship)(collision.gameObject.GetComponent("Ship"));
+                        Ship ship = collision.gameObject.GetComponent<Ship>();
                         ship.ReceivingImpact(transform.position);
                     }
                 }
@@ -97,7 +97,7 @@ public class ImpactManagerForComplex : MonoBehaviour
             }
             else {
                 if (collision.gameObject.tag == "submarine") {
-                    Submarine sub = (Submarine)(collision.gameObject.GetComponent("Submarine"));
+                    Submarine sub = collision.gameObject.GetComponent<Submarine>();
                     // Hits on a dead submarine are ignored, leaving the projectile in place.
                     if (sub.IsAlive())
                         if (this.tag == "missile_nuclear") {
@@ -122,14 +122,14 @@ public class ImpactManagerForComplex : MonoBehaviour
                         if (collision.gameObject.tag == "mine_nuclear") {
                             EffectManager.PlaySound(SoundsLibrary.EXPLOSION_NUCLEAR);
                             ReceivingImpact();
-                            ImpactManagerForComplex impactManager = (ImpactManagerForComplex)collision.gameObject.GetComponent("ImpactManagerForComplex");
+                            ImpactManagerForComplex impactManager = collision.gameObject.GetComponent<ImpactManagerForComplex>();
                             impactManager.ReceivingImpactBig();
                         }
                         else {
                             if (collision.gameObject.tag == "missile_nuclear") {
                                 EffectManager.PlaySound(SoundsLibrary.EXPLOSION_NUCLEAR);
                                 ReceivingImpact();
-                                ImpactManagerForComplex impactManager = (ImpactManagerForComplex)collision.gameObject.GetComponent("ImpactManagerForComplex");
+                                ImpactManagerForComplex impactManager = collision.gameObject.GetComponent<ImpactManagerForComplex>();
                                 impactManager.ReceivingImpact();
                                 Simulator.NUCLEAR_DESTROYED++;
                             }

@@ -11,7 +11,7 @@ public class MineNuclearExplosion : MonoBehaviour
 
     public virtual void OnTriggerEnter (Collider collision) {
         if (collision.gameObject.tag == "submarine") {
-            Submarine sub = (Submarine)(collision.gameObject.GetComponent("Submarine"));
+            Submarine sub = collision.gameObject.GetComponent<Submarine>();
             // Nuclear mine blast applies three hits to the submarine at once.
             sub.ReceivingImpact(collision.gameObject.transform.position.x,transform.position.y); 
             sub.ReceivingImpact(collision.gameObject.transform.position.x,transform.position.y); 

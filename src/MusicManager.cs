@@ -14,7 +14,7 @@ public class MusicManager : MonoBehaviour
 
     public virtual void Awake () {
         gameObject.AddComponent(typeof(AudioSource));
-        audioSource = (AudioSource)GetComponent(typeof(AudioSource));
+        audioSource = GetComponent<AudioSource>();
         audioClips = new AudioClip[auxAudioClips.Length];
 
         for (int i = 0; i < auxAudioClips.Length; i++) {

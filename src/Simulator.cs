@@ -329,32 +329,32 @@ public class Simulator : MonoBehaviour
 			switch (r)
 			{
 			case 0:
-				o = (GameObject) Instantiate(submarine_0, new Vector3(GetSubmarineX(submarine_0), GetSubmarineY(), 0), Quaternion.identity);
-				squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+				o = Instantiate(submarine_0, new Vector3(GetSubmarineX(submarine_0), GetSubmarineY(), 0), Quaternion.identity);
+				squadron = o.GetComponent<SquadronManager>();
 				SUBMARINES_ACTIVES += squadron.planes.Length;
 				SUBMARINES_GENERATED += squadron.planes.Length;
 				break;
 			case 1:
-				o = (GameObject) Instantiate(submarine_1, new Vector3(GetSubmarineX(submarine_1), GetSubmarineY(), 0), Quaternion.identity);
-				squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+				o = Instantiate(submarine_1, new Vector3(GetSubmarineX(submarine_1), GetSubmarineY(), 0), Quaternion.identity);
+				squadron = o.GetComponent<SquadronManager>();
 				SUBMARINES_ACTIVES += squadron.planes.Length;
 				SUBMARINES_GENERATED += squadron.planes.Length;
 				break;
 			case 2:
-				o = (GameObject) Instantiate(submarine_2, new Vector3(GetSubmarineX(submarine_2), GetSubmarineY(), 0), Quaternion.identity);
-				squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+				o = Instantiate(submarine_2, new Vector3(GetSubmarineX(submarine_2), GetSubmarineY(), 0), Quaternion.identity);
+				squadron = o.GetComponent<SquadronManager>();
 				SUBMARINES_ACTIVES += squadron.planes.Length;
 				SUBMARINES_GENERATED += squadron.planes.Length;
 				break;
 			case 3:
-				o = (GameObject) Instantiate(submarine_2, new Vector3(GetSubmarineX(submarine_2), GetSubmarineY(), 0), Quaternion.identity);
-				squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+				o = Instantiate(submarine_2, new Vector3(GetSubmarineX(submarine_2), GetSubmarineY(), 0), Quaternion.identity);
+				squadron = o.GetComponent<SquadronManager>();
 				SUBMARINES_ACTIVES += squadron.planes.Length;
 				SUBMARINES_GENERATED += squadron.planes.Length;
 				break;
 			case 4:
-				o = (GameObject) Instantiate(submarine_2, new Vector3(GetSubmarineX(submarine_2), GetSubmarineY(), 0), Quaternion.identity);
-				squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+				o = Instantiate(submarine_2, new Vector3(GetSubmarineX(submarine_2), GetSubmarineY(), 0), Quaternion.identity);
+				squadron = o.GetComponent<SquadronManager>();
 				SUBMARINES_ACTIVES += squadron.planes.Length;
 				SUBMARINES_GENERATED += squadron.planes.Length;
 				break;
@@ -362,19 +362,19 @@ public class Simulator : MonoBehaviour
 			case 5:
 				// The X position is taken from submarine_1, but GetSubmarineX ignores its
 				// argument.
-				o = (GameObject) Instantiate(submarine_bonus, new Vector3(GetSubmarineX(submarine_1), GetSubmarineY(), 0), Quaternion.identity);
-				squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+				o = Instantiate(submarine_bonus, new Vector3(GetSubmarineX(submarine_1), GetSubmarineY(), 0), Quaternion.identity);
+				squadron = o.GetComponent<SquadronManager>();
 				SUBMARINES_ACTIVES += squadron.planes.Length;
 				SUBMARINES_GENERATED += squadron.planes.Length;
 				break;
 			case 10:
-				o = (GameObject) Instantiate(boss_4, new Vector3(GetSubmarineX(boss_4), GetSubmarineY(), 0), Quaternion.identity);
-				squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+				o = Instantiate(boss_4, new Vector3(GetSubmarineX(boss_4), GetSubmarineY(), 0), Quaternion.identity);
+				squadron = o.GetComponent<SquadronManager>();
 				SUBMARINES_ACTIVES += squadron.planes.Length;
 				SUBMARINES_GENERATED += squadron.planes.Length;
 				break;
 			}
-			squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+			squadron = o.GetComponent<SquadronManager>();
 			if (squadron)
 			{
 				// Spawning at CREATION_RIGHT sends the squadron left; anything else, meaning
@@ -400,8 +400,8 @@ public class Simulator : MonoBehaviour
 		switch (bossLevel)
 		{
 		case 1:
-			o = (GameObject) Instantiate(boss_1, new Vector3(GetSubmarineX(boss_1), way_1_Y, 0), Quaternion.identity);
-			squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+			o = Instantiate(boss_1, new Vector3(GetSubmarineX(boss_1), way_1_Y, 0), Quaternion.identity);
+			squadron = o.GetComponent<SquadronManager>();
 			SUBMARINES_ACTIVES += squadron.planes.Length;
 			SUBMARINES_GENERATED += squadron.planes.Length;
 			// The quota grows together with the generated count, so boss planes are added on top
@@ -409,29 +409,29 @@ public class Simulator : MonoBehaviour
 			SUBMARINES_LEVEL_LIMIT += squadron.planes.Length;
 			break;
 		case 2:
-			o = (GameObject) Instantiate(boss_2, new Vector3(GetSubmarineX(boss_2), way_1_Y, 0), Quaternion.identity);
-			squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+			o = Instantiate(boss_2, new Vector3(GetSubmarineX(boss_2), way_1_Y, 0), Quaternion.identity);
+			squadron = o.GetComponent<SquadronManager>();
 			SUBMARINES_ACTIVES += squadron.planes.Length;
 			SUBMARINES_GENERATED += squadron.planes.Length;
 			SUBMARINES_LEVEL_LIMIT += squadron.planes.Length;
 			break;
 		case 3:
-			o = (GameObject) Instantiate(boss_3, new Vector3(GetSubmarineX(boss_3), way_1_Y, 0), Quaternion.identity);
-			squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+			o = Instantiate(boss_3, new Vector3(GetSubmarineX(boss_3), way_1_Y, 0), Quaternion.identity);
+			squadron = o.GetComponent<SquadronManager>();
 			SUBMARINES_ACTIVES += squadron.planes.Length;
 			SUBMARINES_GENERATED += squadron.planes.Length;
 			SUBMARINES_LEVEL_LIMIT += squadron.planes.Length;
 			break;
 		case 4:
-			o = (GameObject) Instantiate(boss_4, new Vector3(GetSubmarineX(boss_4), way_1_Y, 0), Quaternion.identity);
-			squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+			o = Instantiate(boss_4, new Vector3(GetSubmarineX(boss_4), way_1_Y, 0), Quaternion.identity);
+			squadron = o.GetComponent<SquadronManager>();
 			SUBMARINES_ACTIVES += squadron.planes.Length;
 			SUBMARINES_GENERATED += squadron.planes.Length;
 			SUBMARINES_LEVEL_LIMIT += squadron.planes.Length;
 			break;
 		case 5:
-			o = (GameObject) Instantiate(boss_5, new Vector3(GetSubmarineX(boss_5), way_1_Y, 0), Quaternion.identity);
-			squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+			o = Instantiate(boss_5, new Vector3(GetSubmarineX(boss_5), way_1_Y, 0), Quaternion.identity);
+			squadron = o.GetComponent<SquadronManager>();
 			SUBMARINES_ACTIVES += squadron.planes.Length;
 			SUBMARINES_GENERATED += squadron.planes.Length;
 			SUBMARINES_LEVEL_LIMIT += squadron.planes.Length;
@@ -439,22 +439,22 @@ public class Simulator : MonoBehaviour
 		// Bosses 6 to 10 do not change any counter, so only defeating the regular submarines can
 		// complete the level.
 		case 6:
-			o = (GameObject) Instantiate(boss_6, new Vector3(GetSubmarineX(boss_6), way_1_Y, 0), Quaternion.identity);
+			o = Instantiate(boss_6, new Vector3(GetSubmarineX(boss_6), way_1_Y, 0), Quaternion.identity);
 			break;
 		case 7:
-			o = (GameObject) Instantiate(boss_7, new Vector3(GetSubmarineX(boss_7), way_1_Y, 0), Quaternion.identity);
+			o = Instantiate(boss_7, new Vector3(GetSubmarineX(boss_7), way_1_Y, 0), Quaternion.identity);
 			break;
 		case 8:
-			o = (GameObject) Instantiate(boss_8, new Vector3(GetSubmarineX(boss_8), way_1_Y, 0), Quaternion.identity);
+			o = Instantiate(boss_8, new Vector3(GetSubmarineX(boss_8), way_1_Y, 0), Quaternion.identity);
 			break;
 		case 9:
-			o = (GameObject) Instantiate(boss_9, new Vector3(GetSubmarineX(boss_9), way_1_Y, 0), Quaternion.identity);
+			o = Instantiate(boss_9, new Vector3(GetSubmarineX(boss_9), way_1_Y, 0), Quaternion.identity);
 			break;
 		case 10:
-			o = (GameObject) Instantiate(boss_10, new Vector3(GetSubmarineX(boss_10), way_2_Y, 0), Quaternion.identity);
+			o = Instantiate(boss_10, new Vector3(GetSubmarineX(boss_10), way_2_Y, 0), Quaternion.identity);
 			break;
 		}
-		squadron = (SquadronManager) o.GetComponent(typeof(SquadronManager));
+		squadron = o.GetComponent<SquadronManager>();
 		if (squadron)
 		{
 			if (!(squadron.transform.position.x < CREATION_RIGHT))

@@ -136,7 +136,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
 		public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 	}
 
 	public class Component : Object
@@ -147,8 +146,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 
 		internal virtual Component Copy() => (Component) MemberwiseClone();
 	}
