@@ -105,11 +105,7 @@ public class FadeMaterial : MonoBehaviour
 	{
 		Color color = GetComponent<Renderer>().material.color;
 		color.r = _color.x;
-		GetComponent<Renderer>().material.color = color;
-		color = GetComponent<Renderer>().material.color;
 		color.g = _color.y;
-		GetComponent<Renderer>().material.color = color;
-		color = GetComponent<Renderer>().material.color;
 		color.b = _color.z;
 		GetComponent<Renderer>().material.color = color;
 	}

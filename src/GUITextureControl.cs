@@ -25,20 +25,12 @@ public class GUITextureControl : MonoBehaviour
 			// the screen size, so it covers the display.
 			Vector3 position = transform.position;
 			position.x = 0;
-			transform.position = position;
-			position = transform.position;
 			position.y = 0;
 			transform.position = position;
 			Rect inset = GetComponent<GUITexture>().pixelInset;
 			inset.x = 0;
-			GetComponent<GUITexture>().pixelInset = inset;
-			inset = GetComponent<GUITexture>().pixelInset;
 			inset.y = 0;
-			GetComponent<GUITexture>().pixelInset = inset;
-			inset = GetComponent<GUITexture>().pixelInset;
 			inset.width = Screen.width;
-			GetComponent<GUITexture>().pixelInset = inset;
-			inset = GetComponent<GUITexture>().pixelInset;
 			inset.height = Screen.height;
 			GetComponent<GUITexture>().pixelInset = inset;
 		}
