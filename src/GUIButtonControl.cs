@@ -97,7 +97,7 @@ public class GUIButtonControl : MonoBehaviour
 			{
 				if(timer < timeDisabled)
 				{
-					timer+=1 * Time.deltaTime;
+					timer+=Time.deltaTime;
 					// When the cooldown ends, the button only stays enabled if nuclears remain,
 					// and then the missile marker and button are shown again.
 					if(timer >= timeDisabled)

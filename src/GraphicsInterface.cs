@@ -120,9 +120,8 @@ public class GraphicsInterface : MonoBehaviour
 		// exceeds 100, then steps of 10, clamped so it never overshoots. E.g. gap 1000 goes 500,
 		// 250, 125, 62, then 10 per frame.
 		if (GameManager.currentScore < Simulator.desireScore && counter % 1 == 0) {
-            int aux = 10;
             if (Simulator.desireScore-GameManager.currentScore<=100)
-			    GameManager.currentScore += aux;
+			    GameManager.currentScore += 10;
             else
                 GameManager.currentScore += (Simulator.desireScore-GameManager.currentScore) / 2;
             if (GameManager.currentScore > Simulator.desireScore)

@@ -32,7 +32,7 @@ public class ObliqueNear : MonoBehaviour
 		vector2.Normalize();
 		Vector4 clipPlane = vector2;
 		// Setting w to -dot(n, p) makes the plane pass through plane's position.
-		clipPlane.w = (0f - Vector3.Dot(vector2, vector));
+		clipPlane.w = -Vector3.Dot(vector2, vector);
 		GetComponent<Camera>().projectionMatrix = CalculateObliqueMatrix(projectionMatrix, clipPlane);
 	}
 

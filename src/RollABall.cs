@@ -24,7 +24,7 @@ public class RollABall : MonoBehaviour
 	public virtual void Update()
 	{
 		// Device tilt is mapped onto the world XZ plane, with phone y becoming negative world x.
-		tilt.x = 0f - Input.acceleration.y;
+		tilt.x = -Input.acceleration.y;
 		tilt.z = Input.acceleration.x;
 		GetComponent<Rigidbody>().AddForce(tilt * speed * Time.deltaTime);
 	}
@@ -34,7 +34,7 @@ public class RollABall : MonoBehaviour
 		Vector3 vector = transform.position - previousPosition;
 		// The rotation axis lies perpendicular to the movement in XZ. Moving one circumference
 		// turns the ball 360 degrees.
-		vector = new Vector3(vector.z, 0f, 0f - vector.x);
+		vector = new Vector3(vector.z, 0f, -vector.x);
 		transform.Rotate(vector / circ * 360f, Space.World);
 		previousPosition = transform.position;
 	}

@@ -178,7 +178,7 @@ public class Simulator : MonoBehaviour
 		isBossLevel = (GameManager.currentLevel % 10) == 0;
 		// Applies the first decimal digit helper to the level modulo 100; level 140 gives 40, and
 		// a boss level whose digit is 4 is a mini boss level.
-		bossLevel = bossLevel = CustomTools.GetFirstDecimalDigit(GameManager.currentLevel % (LEVELS_PER_ROUND * 2));
+		bossLevel = CustomTools.GetFirstDecimalDigit(GameManager.currentLevel % (LEVELS_PER_ROUND * 2));
 		isMiniBossLevel = isBossLevel && bossLevel == 4;
 		if (isBossLevel && !isMiniBossLevel)
 		{
