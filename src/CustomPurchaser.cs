@@ -14,7 +14,7 @@ public class CustomPurchaser : MonoBehaviour
 		Instance = this;
 	}
 
-	public void SetManagetShop (ManagerShop shop)
+	public void SetManagerShop (ManagerShop shop)
 	{
 		this.shop = shop;
 	}

@@ -11,7 +11,7 @@ public class ManagerShop : MonoBehaviour
 	void Start ()
 	{
 		// Registers with the purchaser in Start, so it must exist before this shop starts.
-		CustomPurchaser.Instance.SetManagetShop (this);
+		CustomPurchaser.Instance.SetManagerShop (this);
 	}
 
 	public void Initialize ()

@@ -31,11 +31,11 @@ public class RollABall : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		Vector3 vector = transform.position - previousPosition;
+		Vector3 movement = transform.position - previousPosition;
 		// The rotation axis lies perpendicular to the movement in XZ. Moving one circumference
 		// turns the ball 360 degrees.
-		vector = new Vector3(vector.z, 0f, -vector.x);
-		transform.Rotate(vector / circ * 360f, Space.World);
+		movement = new Vector3(movement.z, 0f, -movement.x);
+		transform.Rotate(movement / circ * 360f, Space.World);
 		previousPosition = transform.position;
 	}
 

@@ -475,8 +475,8 @@ public class Simulator : MonoBehaviour
 	/// </summary>
 	public virtual float GetSubmarineX(GameObject objectRef)
 	{
-		int s = UnityEngine.Random.Range(SIDE_LEFT, SIDE_RIGHT + 1);
-		if (s == SIDE_LEFT)
+		int side = UnityEngine.Random.Range(SIDE_LEFT, SIDE_RIGHT + 1);
+		if (side == SIDE_LEFT)
 		{
 			return CREATION_LEFT;
 		}
@@ -488,15 +488,15 @@ public class Simulator : MonoBehaviour
 	
 	public virtual float GetSubmarineY()
 	{
-		int t = 3;
+		int ways = 3;
 		// Full boss levels use only the two lower lanes, range 0 to 1; other levels can also use
 		// the top lane.
 		if (isBossLevel && !isMiniBossLevel)
 		{
-			t = 2;
+			ways = 2;
 		}
-		int w = UnityEngine.Random.Range(0, t);
-		switch (w)
+		int way = UnityEngine.Random.Range(0, ways);
+		switch (way)
 		{
 		case 0:
 			// Float Range: this gives a Y between 5 and 7.
