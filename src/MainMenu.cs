@@ -65,7 +65,7 @@ public class MainMenu : MonoBehaviour
             Application.Quit();
         // Starts menu music once, on the first frame.
         if (!musicPlaying) {
-            MusicManager.Play(0);
+            MusicManager.Play(SoundsLibrary.MUSIC_MAIN_MENU);
             musicPlaying = true;
         }
     }
